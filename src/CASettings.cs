@@ -41,6 +41,14 @@ namespace GaCa
             return dict;
         }
 
+        /// <summary>
+        /// A copy that can be edited without changing these settings.
+        /// </summary>
+        public CASettings Copy()
+        {
+            return (CASettings)MemberwiseClone();
+        }
+
         public CA GenerateCA()
         {
             return new CA(this);

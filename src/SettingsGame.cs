@@ -30,6 +30,8 @@ namespace GaCa
         CA ca;
         Menu menu;
         string init;
+        CASettings initialSettings;
+        string initialState;
 
         public SettingsGame()
         {
@@ -57,6 +59,8 @@ namespace GaCa
             for (int i = 0; i < caSettings.Size; i++)
                 init.Append(i % caSettings.StatesPerCell);
             this.init = init.ToString();
+            initialSettings = caSettings.Copy();
+            initialState = this.init;
 
             ca = new CA(caSettings);
             menu = new Menu(caSettings);
@@ -87,9 +91,11 @@ namespace GaCa
         protected override void Update(GameTime gameTime)
         {
             input.Load();
+            // Space and 1-6 load their preset rules only where they fit (see One below).
+            bool presetsFit = ca.Settings.StatesPerCell == 2 && ca.Settings.Neighborhood == 3;
             // Space builds a fresh CA from the current settings, then overwrites its rule with 97
             // as 8 base-2 digits.
-            if (input.Pressed(Input.Inputs.Space))
+            if (presetsFit && input.Pressed(Input.Inputs.Space))
             {
                 ca = ca.Settings.GenerateCA();
                 ca.Rule = Tools.DecimalToBase(97, 2, 8);
@@ -97,40 +103,41 @@ namespace GaCa
             }
             if (input.Pressed(Input.Inputs.R))
             {
-                // R resets every setting to the CASettings defaults; the menu and the CA share the
-                // same settings object after this.
-                menu.Settings = new CASettings();
+                // R restores the settings and initial state the viewer started with; the menu and
+                // the CA share the same settings object after this.
+                menu.Settings = initialSettings.Copy();
                 ca.Settings = menu.Settings;
+                init = initialState;
                 phenotype = development.Develop(ca, init);
             }
-            if (input.Pressed(Input.Inputs.One))
+            if (presetsFit && input.Pressed(Input.Inputs.One))
             {
                 // Preset rules are written as 8 binary digits, so they only fit a CA with 2 states
                 // and a neighbourhood of 3.
                 ca.Rule = Tools.DecimalToBase(100, 2, 8);
                 phenotype = development.Develop(ca, init);
             }
-            if (input.Pressed(Input.Inputs.Two))
+            if (presetsFit && input.Pressed(Input.Inputs.Two))
             {
                 ca.Rule = Tools.DecimalToBase(112, 2, 8);
                 phenotype = development.Develop(ca, init);
             }
-            if (input.Pressed(Input.Inputs.Three))
+            if (presetsFit && input.Pressed(Input.Inputs.Three))
             {
                 ca.Rule = Tools.DecimalToBase(7, 2, 8);
                 phenotype = development.Develop(ca, init);
             }
-            if (input.Pressed(Input.Inputs.Four))
+            if (presetsFit && input.Pressed(Input.Inputs.Four))
             {
                 ca.Rule = Tools.DecimalToBase(90, 2, 8);
                 phenotype = development.Develop(ca, init);
             }
-            if (input.Pressed(Input.Inputs.Five))
+            if (presetsFit && input.Pressed(Input.Inputs.Five))
             {
                 ca.Rule = Tools.DecimalToBase(30, 2, 8);
                 phenotype = development.Develop(ca, init);
             }
-            if (input.Pressed(Input.Inputs.Six))
+            if (presetsFit && input.Pressed(Input.Inputs.Six))
             {
                 ca.Rule = Tools.DecimalToBase(110, 2, 8);
                 phenotype = development.Develop(ca, init);
