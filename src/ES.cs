@@ -55,8 +55,7 @@ namespace GaCa
 
         public void Step()
         {
-            var origins = GetClones(BestCA);
-            UpdateWinner(origins);
+            UpdateWinner(GetClones(BestCA));
             Generation++;
         }
 
@@ -64,10 +63,7 @@ namespace GaCa
         {
             List<CA> clones = new List<CA>();
             for (int i = 0; i < Settings.ClonesPerCandidate; i++)
-            {
-                CA nClone = Mutate(origin);
-                clones.Add(nClone);
-            }
+                clones.Add(Mutate(origin));
             return clones;
         }
 
@@ -75,24 +71,24 @@ namespace GaCa
         {
             // Starting at 0 with a strict comparison means the parent is never kept: the winner
             // always comes from this generation's clones.
-            double bestStep = 0;
+            double bestFitness = 0;
             CA bestCA = null;
             foreach (CA clone in clones)
             {
                 Phenotype pheno = development.Develop(clone, Settings.InitialState);
-                double step = fitness.Calculate(pheno.HalfMagnitudes);
+                double cloneFitness = fitness.Calculate(pheno.HalfMagnitudes);
 
-                if (step > bestStep)
+                if (cloneFitness > bestFitness)
                 {
                     bestCA = clone;
-                    bestStep = step;
+                    bestFitness = cloneFitness;
                 }
             }
 
             // If no clone scores above 0 or there are no clones, BestCA becomes null and the next
             // Step fails.
             BestCA = bestCA;
-            BestFitness = bestStep;
+            BestFitness = bestFitness;
         }
 
         private CA Mutate(CA ca)
@@ -101,8 +97,7 @@ namespace GaCa
             for (int i = 0; i < ca.Rule.Length; i++)
                 if (Tools.Random.NextDouble() < Settings.MutationRate)
                     rule[i] = Tools.Flip(rule[i], CASettings.StatesPerCell);
-            CA nca = new CA(rule.ToString(), ca.Settings);
-            return nca;
+            return new CA(rule.ToString(), ca.Settings);
         }
     }
 }
