@@ -89,15 +89,15 @@ namespace GaCa
             foreach (int val in genCounts)
                 sum += val;
             // Population variance: divides by the count, not count - 1.
-            FinalMean = sum / (double)genCounts.Count;
+            FinalMean = sum / genCounts.Count;
 
             sum = 0;
             foreach (int val in genCounts)
             {
-                double diff = (double)val - FinalMean;
+                double diff = val - FinalMean;
                 sum += diff * diff;
             }
-            FinalVariance = sum / (double)genCounts.Count;
+            FinalVariance = sum / genCounts.Count;
             FinalDeviation = Math.Sqrt(FinalVariance);
 
             FinalMin = genCounts.Min();

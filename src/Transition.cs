@@ -7,17 +7,17 @@ namespace GaCa
         Dictionary<string, char> transitions;
 
         /// <summary>
-        /// Rule digit i is the next state for the configuration whose number is L - i - 1, so the
-        /// first digit belongs to the highest configuration; with rule "01100100", "111" maps to
-        /// '0' and "000" to '0'.
+        /// Rule digit i is the next state for the configuration whose number is length - i - 1, so
+        /// the first digit belongs to the highest configuration; with rule "01100100", "111" maps
+        /// to '0' and "000" to '0'.
         /// </summary>
         public Transition(CA ca)
         {
             transitions = new Dictionary<string, char>();
-            int L = ca.Rule.Length;
-            for (int i = 0; i < L; i++)
+            int length = ca.Rule.Length;
+            for (int i = 0; i < length; i++)
             {
-                string conf = Tools.DecimalToBase((L - i - 1), ca.Settings.StatesPerCell, ca.Settings.Neighborhood);
+                string conf = Tools.DecimalToBase(length - i - 1, ca.Settings.StatesPerCell, ca.Settings.Neighborhood);
                 transitions.Add(conf, ca.Rule[i]);
             }
         }
